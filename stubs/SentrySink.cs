@@ -29,7 +29,8 @@ namespace Sentry.Serilog
         public void Emit(LogEvent logEvent)
         {
             var message = logEvent.RenderMessage();
-            // Serilog's levels run Verbose..Fatal; the tracker's have no Verbose, so each is one lower.
+            // Serilog's levels run Verbose..Fatal; the tracker's have no Verbose, so each is one lower,
+            // and its breadcrumb levels start at Debug = -1, one lower again.
             var level = Math.Max(0, (int)logEvent.Level - 1);
             if (logEvent.Level >= options.MinimumEventLevel)
                 SentrySdk.CaptureEvent(new SentryEvent(logEvent.Exception) { Message = message, Level = (SentryLevel)level });
